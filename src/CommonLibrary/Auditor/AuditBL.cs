@@ -95,7 +95,7 @@ namespace Encore.Auditor
             var auditSinkTypeSetting = (AuditSinkTypes)auditSettings.GetSettingByDefinition(EntitySettingDefinitions.AuditSinkTypeID).GetValue<int>();
             var auditFileName = auditSettings.GetSettingByDefinition(EntitySettingDefinitions.AuditFileName).GetValue<string>();
             var auditFileDirectory = auditSettings.GetSettingByDefinition(EntitySettingDefinitions.AuditFileDirectory).GetValue<string>();
-            var fQFileName = auditFileDirectory + "\\" + auditFileName;
+            var fQFileName = Path.Combine(auditFileDirectory, auditFileName);
 
             if (auditSinkTypeSetting == AuditSinkTypes.TextWriter)
             {
@@ -108,7 +108,7 @@ namespace Encore.Auditor
             var auditSinkTypeSetting = (AuditSinkTypes)auditSettings.GetSettingByDefinition(EntitySettingDefinitions.AuditSinkTypeID).GetValue<int>();
             var auditFileName = auditSettings.GetSettingByDefinition(EntitySettingDefinitions.AuditFileName).GetValue<string>();
             var auditFileDirectory = auditSettings.GetSettingByDefinition(EntitySettingDefinitions.AuditFileDirectory).GetValue<string>();
-            var fQFileName = auditFileDirectory + "\\" + auditFileName;
+            var fQFileName = Path.Combine(auditFileDirectory, auditFileName);
             var maxAuditFileSize = auditSettings.GetSettingByDefinition(EntitySettingDefinitions.MaxAuditFileSize).GetValue<int>();
             if (auditSinkTypeSetting == AuditSinkTypes.TextWriter && FileNeedsRolled(fQFileName, maxAuditFileSize))
             {
@@ -382,14 +382,14 @@ namespace Encore.Auditor
 
             if (String.IsNullOrEmpty(auditFileDirectory))
             {
-                auditFileDirectory = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\Respironics\Logs";
+                auditFileDirectory = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Respironics", "Logs");
                 auditSettings.GetSettingByDefinition(EntitySettingDefinitions.AuditFileDirectory).SetValue(auditFileDirectory);
             }
 
             var auditFilePath = new DirectoryInfo(auditFileDirectory);
             EnsureDirectory(auditFilePath);
 
-            var fQFileName = auditFilePath.FullName + "\\" + auditFileName;
+            var fQFileName = Path.Combine(auditFilePath.FullName, auditFileName);
             if (!File.Exists(fQFileName))
             {
                 File.CreateText(fQFileName).Dispose();
@@ -421,7 +421,7 @@ namespace Encore.Auditor
             var auditFileDirectory = auditSettings.GetSettingByDefinition(EntitySettingDefinitions.AuditFileDirectory).GetValue<string>();
             var maxAuditFileSize = auditSettings.GetSettingByDefinition(EntitySettingDefinitions.MaxAuditFileSize).GetValue<int>();
 
-            var fQFileName = auditFileDirectory + "\\" + auditFileName;
+            var fQFileName = Path.Combine(auditFileDirectory, auditFileName);
 
             var oldFilePath = new FileInfo(fQFileName);
             int numberOfFiles;
@@ -453,7 +453,7 @@ namespace Encore.Auditor
             {
                 fileNameOnly = fileNameOnly.Substring(0, fileNameOnly.IndexOf("."));
             }
-            oldFilePath.MoveTo(oldFilePath.Directory + @"\" + fileNameOnly + newFilesFileDate + (oldFilePath.Name.Contains(".") ? oldFilePath.Extension : String.Empty));
+            oldFilePath.MoveTo(Path.Combine(oldFilePath.DirectoryName, fileNameOnly + newFilesFileDate + (oldFilePath.Name.Contains(".") ? oldFilePath.Extension : String.Empty)));
 
 
             auditTraceListener = new TextWriterTraceListener(File.CreateText(fQFileName));
