@@ -13,13 +13,13 @@ namespace Encore.Auditor
 	/// </summary>
 	public class DatabaseTraceListener : TraceListener
 	{
-		private IAuditLogDataAccess rda;
+		private IAuditLogDataAccess auditLogDataAccess;
 
 		public DatabaseTraceListener()
 		{
 			try
 			{
-				this.rda = (IAuditLogDataAccess)DIContext.GetObject("AuditLogDataAccess");
+				this.auditLogDataAccess = (IAuditLogDataAccess)DIContext.GetObject("AuditLogDataAccess");
 			}
 			catch (System.Exception ex)
 			{
@@ -44,7 +44,7 @@ namespace Encore.Auditor
 		}
 		public override void Write(object o)
 		{
-			this.rda.AddAuditLogRecord((AuditLogRecord)o);
+			this.auditLogDataAccess.AddAuditLogRecord((AuditLogRecord)o);
 		}
 		public override void WriteLine(object o)
 		{
