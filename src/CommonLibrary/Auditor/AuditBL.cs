@@ -317,7 +317,7 @@ namespace Encore.Auditor
                 IAppConfigDataAccess appConfigDataAccesor =
                     (IAppConfigDataAccess)DIContext.GetObject("AppConfigDataAccess");
                 var settings = appConfigDataAccesor.GetEntitySettings(
-                    new Encore.DataContainers.Entity.EntitySettingDefinition.SettingDefinition[]
+                    new EntitySettingDefinition.SettingDefinition[]
 					{
 						EntitySettingDefinitions.CompanyAuditFlag,
 						EntitySettingDefinitions.OfficeAuditFlag,
