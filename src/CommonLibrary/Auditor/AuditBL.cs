@@ -373,7 +373,6 @@ namespace Encore.Auditor
             var auditSinkTypeSetting = (AuditSinkTypes)auditSettings.GetSettingByDefinition(EntitySettingDefinitions.AuditSinkTypeID).GetValue<int>();
             var auditFileName = auditSettings.GetSettingByDefinition(EntitySettingDefinitions.AuditFileName).GetValue<string>();
             var auditFileDirectory = auditSettings.GetSettingByDefinition(EntitySettingDefinitions.AuditFileDirectory).GetValue<string>();
-            var maxAuditFileSize = auditSettings.GetSettingByDefinition(EntitySettingDefinitions.MaxAuditFileSize).GetValue<int>();
 
             if (auditSinkTypeSetting != AuditSinkTypes.TextWriter)
             {
@@ -416,10 +415,8 @@ namespace Encore.Auditor
         [SuppressMessage("Microsoft.Reliability", "CA2000:Dispose objects before losing scope")]
         private static void RollFile(EntitySettings auditSettings, TraceListener auditTraceListener, int maxNumberOfFiles)
         {
-            var auditSinkTypeSetting = (AuditSinkTypes)auditSettings.GetSettingByDefinition(EntitySettingDefinitions.AuditSinkTypeID).GetValue<int>();
             var auditFileName = auditSettings.GetSettingByDefinition(EntitySettingDefinitions.AuditFileName).GetValue<string>();
             var auditFileDirectory = auditSettings.GetSettingByDefinition(EntitySettingDefinitions.AuditFileDirectory).GetValue<string>();
-            var maxAuditFileSize = auditSettings.GetSettingByDefinition(EntitySettingDefinitions.MaxAuditFileSize).GetValue<int>();
 
             var fQFileName = Path.Combine(auditFileDirectory, auditFileName);
 
