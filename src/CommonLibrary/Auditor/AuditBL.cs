@@ -427,7 +427,7 @@ namespace Encore.Auditor
             GetDirectoryInfo(fQFileName, out numberOfFiles, out oldestFile);
 
             var canRemove = true;
-            while (numberOfFiles >= maxNumberOfFiles && oldestFile != null && canRemove != false)
+            while (numberOfFiles >= maxNumberOfFiles && oldestFile != null && canRemove)
             {
                 try
                 {
