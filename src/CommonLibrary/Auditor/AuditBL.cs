@@ -407,8 +407,8 @@ namespace Encore.Auditor
 
         private static int ConvertBytesToMegaBytes(long bytes)
         {
-            var megaBytes = 1048576;
-            var returnValue = bytes/megaBytes;
+            var bytesPerMegaByte = 1048576;
+            var returnValue = bytes/bytesPerMegaByte;
             return Convert.ToInt32(returnValue);
         }
 
