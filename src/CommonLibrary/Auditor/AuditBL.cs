@@ -89,6 +89,10 @@ namespace Encore.Auditor
             }
         }
 
+        #endregion Public Methods
+
+        #region Private Methods
+
         [SuppressMessage("Microsoft.Reliability", "CA2000:Dispose objects before losing scope")]
         private static void OpenFileTraceListenerIfNeeded(EntitySettings auditSettings, ref TraceListener auditTraceListener)
         {
